@@ -354,12 +354,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                  nTextString = CurrentBar;
                  dFHigh = High[0];
                  dFLow = Low[0];
-                 // F ends at hour open+7 with minute (open+30m).Minute. For 9:30 that is 16:00 on
+                 // F ends at open+6.5h. For 9:30 that is 16:00 on
                  // the bar's date.
-                 dFTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(7).Hour, dMarketOpen.AddMinutes(30).Minute, 0).ToOADate();
+                 dFTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(6.5).Hour, dMarketOpen.AddHours(6.5).Minute, 0).ToOADate();
 
              }
-			else if (Time[0].Hour == dMarketOpen.AddHours(3).Hour && Time[0].AddMinutes(-30).Minute >= dMarketOpen.Minute && !bEMarketAnalysisOn)
+			else if (Time[0].Hour == dMarketOpen.AddHours(2.5).Hour && Time[0].Minute >= dMarketOpen.AddHours(2.5).Minute && !bEMarketAnalysisOn)
 			 {
 				 bAMarketAnalysisOn = false;
 				 bBMarketAnalysisOn = false;
@@ -387,11 +387,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                  nTextString = CurrentBar;
                  dDHigh = High[0];
                  dDLow = Low[0];
-                 // D ends at hour open+3 with minute (open-30m).Minute. For 9:30 that is 12:00.
-                 dDTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(3).Hour, dMarketOpen.AddMinutes(-30).Minute, 0).ToOADate();
+                 // D ends at open+2.5h. For 9:30 that is 12:00.
+                 dDTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(2.5).Hour, dMarketOpen.AddHours(2.5).Minute, 0).ToOADate();
 
              }
-			else if (Time[0].Hour == dMarketOpen.AddHours(-2).Hour && Time[0].Minute >= dMarketOpen.AddMinutes(-30).Minute && !bCMarketAnalysisOn)
+			else if (Time[0].Hour == dMarketOpen.AddHours(-2.5).Hour && Time[0].Minute >= dMarketOpen.AddHours(-2.5).Minute && !bCMarketAnalysisOn)
 			 {
 				 bAMarketAnalysisOn = false;
 				 bBMarketAnalysisOn = false;
@@ -403,8 +403,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                  nTextString = CurrentBar;
                  dCHigh = High[0];
                  dCLow = Low[0];
-                 // C ends at open hour with minute (open-1m).Minute. For 9:30 that is 9:29.
-                 dCTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.Hour, dMarketOpen.AddMinutes(-1).Minute, 0).ToOADate();
+                 // C ends one minute before the open. For 9:30 that is 9:29.
+                 dCTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddMinutes(-1).Hour, dMarketOpen.AddMinutes(-1).Minute, 0).ToOADate();
 
              }
 			else if (Time[0].Hour == dMarketOpen.AddHours(-5).Hour && Time[0].Minute >= dMarketOpen.Minute && !bBMarketAnalysisOn)
@@ -419,11 +419,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                  nTextString = CurrentBar;
                  dBHigh = High[0];
                  dBLow = Low[0];
-                 // B ends at hour open-2 with minute (open-30m).Minute. For 9:30 that is 7:00.
-                 dBTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(-2).Hour, dMarketOpen.AddMinutes(-30).Minute, 0).ToOADate();
+                 // B ends at open-2.5h. For 9:30 that is 7:00.
+                 dBTimeOADate = new DateTime(Time[0].Year, Time[0].Month, Time[0].Day, dMarketOpen.AddHours(-2.5).Hour, dMarketOpen.AddHours(-2.5).Minute, 0).ToOADate();
 
              }
-			else if (Time[0].Hour == dMarketOpen.AddHours(-7).Hour && Time[0].Minute >= dMarketOpen.AddMinutes(-30).Minute && !bAMarketAnalysisOn)
+			else if (Time[0].Hour == dMarketOpen.AddHours(-7.5).Hour && Time[0].Minute >= dMarketOpen.AddHours(-7.5).Minute && !bAMarketAnalysisOn)
 				 {
 					 bAMarketAnalysisOn = true;
 					 bBMarketAnalysisOn = false;

@@ -98,14 +98,16 @@ namespace Tests
             Assert.Equal(22, indicator.DrawObjects.Count);
         }
 
-        [Fact]
-        public void TheWindowsMoveWithTheStartTimeAndWidthAndOpacityKeepTheirBounds()
+        [Theory]
+        [InlineData(10, 30)]
+        [InlineData(10, 0)]
+        public void TheWindowsMoveWithTheStartTimeAndWidthAndOpacityKeepTheirBounds(int hour, int minute)
         {
-            ABC123siMarketAnalysis indicator = Start(10, 30);
+            ABC123siMarketAnalysis indicator = Start(hour, minute);
             indicator.Box1LineWidth = 0;
             indicator.Box2Opacity = -5;
             FeedDay(indicator, Day1);
-            AssertWindows(indicator, Day1.AddHours(1), true);
+            AssertWindows(indicator, Day1.AddHours(hour - 9).AddMinutes(minute - 30), true);
             Assert.Equal(1, ((Line)indicator.DrawObjects["AHIGH"]).Width);
             Assert.Equal(0, indicator.DrawObjects.Values.OfType<Rectangle>().Single(box => box.Tag.StartsWith("B")).AreaOpacity);
         }
