@@ -54,7 +54,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		 /// The bar index where the current window began. It makes each day's rectangle tag unique,
 		 /// so earlier boxes stay on the chart.
 		 /// </summary>
-		 private int nTextString;
+		 private int nStartBar;
 		 /// <summary>
 		 /// High and low are seeded from the first bar of the window and only widen afterwards.
 		 /// They keep their last values once the window ends, for the extension lines.
@@ -351,7 +351,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                  // leave bFMarketAnalysisOn as it is.
                  bFMarketAnalysisOn = true;
                  tFStartTime = Time[0];
-                 nTextString = CurrentBar;
+                 nStartBar = CurrentBar;
                  dFHigh = High[0];
                  dFLow = Low[0];
                  // F ends at open+6.5h. For 9:30 that is 16:00 on
@@ -368,7 +368,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				 bEMarketAnalysisOn = true;
 
                  tEStartTime = Time[0];
-                 nTextString = CurrentBar;
+                 nStartBar = CurrentBar;
                  dEHigh = High[0];
                  dELow = Low[0];
                  // E ends at hour open+5, open minute. For 9:30 that is 14:30.
@@ -384,7 +384,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				 bEMarketAnalysisOn = false;
 
                  tDStartTime = Time[0];
-                 nTextString = CurrentBar;
+                 nStartBar = CurrentBar;
                  dDHigh = High[0];
                  dDLow = Low[0];
                  // D ends at open+2.5h. For 9:30 that is 12:00.
@@ -400,7 +400,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				 bEMarketAnalysisOn = false;
 
                  tCStartTime = Time[0];
-                 nTextString = CurrentBar;
+                 nStartBar = CurrentBar;
                  dCHigh = High[0];
                  dCLow = Low[0];
                  // C ends one minute before the open. For 9:30 that is 9:29.
@@ -416,7 +416,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				 bEMarketAnalysisOn = false;
 
                  tBStartTime = Time[0];
-                 nTextString = CurrentBar;
+                 nStartBar = CurrentBar;
                  dBHigh = High[0];
                  dBLow = Low[0];
                  // B ends at open-2.5h. For 9:30 that is 7:00.
@@ -432,7 +432,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					 bEMarketAnalysisOn = false;
 
                      tAStartTime = Time[0];
-                     nTextString = CurrentBar;
+                     nStartBar = CurrentBar;
                      dAHigh = High[0];
                      dALow = Low[0];
                      // A ends at hour open-5, open minute. For 9:30 that is 4:30.
@@ -455,7 +455,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
                     // The tag stays fixed for this window, so each bar replaces the same rectangle
                     // and stretches it to Time[0].
-                    Draw.Rectangle(this, "F" + nTextString.ToString(), false, tFStartTime, dFLow, Time[0], dFHigh, eBox6Color, eBox6Color, nBox6Opacity);
+                    Draw.Rectangle(this, "F" + nStartBar.ToString(), false, tFStartTime, dFLow, Time[0], dFHigh, eBox6Color, eBox6Color, nBox6Opacity);
 
                     // The line tags carry no bar index. Each redraw moves the single existing
                     // line, so only the most recent window's level for each letter stays on the
@@ -487,7 +487,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
                     // Window F's lines are not extended here, because E is drawn only when F is
                     // not active or has already ended.
-                    Draw.Rectangle(this, "E" + nTextString.ToString(), false, tEStartTime, dELow, Time[0], dEHigh, eBox5Color, eBox5Color, nBox5Opacity);
+                    Draw.Rectangle(this, "E" + nStartBar.ToString(), false, tEStartTime, dELow, Time[0], dEHigh, eBox5Color, eBox5Color, nBox5Opacity);
 
                     Draw.Line(this, "CHIGH", false, tCStartTime, dCHigh, Time[0], dCHigh, eBox3Color, eBox3LineStyle, nBox3LineWidth);
                     Draw.Line(this, "CLOW", false, tCStartTime, dCLow, Time[0], dCLow, eBox3Color, eBox3LineStyle, nBox3LineWidth);
@@ -512,7 +512,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 
                     // Window E's lines are not drawn while D is active, since E comes later in the
                     // day.
-                    Draw.Rectangle(this, "D" + nTextString.ToString(), false, tDStartTime, dDLow, Time[0], dDHigh, eBox4Color, eBox4Color, nBox4Opacity);
+                    Draw.Rectangle(this, "D" + nStartBar.ToString(), false, tDStartTime, dDLow, Time[0], dDHigh, eBox4Color, eBox4Color, nBox4Opacity);
 
                     Draw.Line(this, "CHIGH", false, tCStartTime, dCHigh, Time[0], dCHigh, eBox3Color, eBox3LineStyle, nBox3LineWidth);
                     Draw.Line(this, "CLOW", false, tCStartTime, dCLow, Time[0], dCLow, eBox3Color, eBox3LineStyle, nBox3LineWidth);
@@ -533,7 +533,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     if (Low[0] < dCLow)
                         dCLow = Low[0];
 
-                    Draw.Rectangle(this, "C" + nTextString.ToString(), false, tCStartTime, dCLow, Time[0], dCHigh, eBox3Color, eBox3Color, nBox3Opacity);
+                    Draw.Rectangle(this, "C" + nStartBar.ToString(), false, tCStartTime, dCLow, Time[0], dCHigh, eBox3Color, eBox3Color, nBox3Opacity);
 
                     Draw.Line(this, "BHIGH", false, tBStartTime, dBHigh, Time[0], dBHigh, eBox2Color, eBox2LineStyle, nBox2LineWidth);
                     Draw.Line(this, "BLOW", false, tBStartTime, dBLow, Time[0], dBLow, eBox2Color, eBox2LineStyle, nBox2LineWidth);
@@ -552,7 +552,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     if (Low[0] < dBLow)
                         dBLow = Low[0];
 
-                    Draw.Rectangle(this, "B" + nTextString.ToString(), false, tBStartTime, dBLow, Time[0], dBHigh, eBox2Color, eBox2Color, nBox2Opacity);
+                    Draw.Rectangle(this, "B" + nStartBar.ToString(), false, tBStartTime, dBLow, Time[0], dBHigh, eBox2Color, eBox2Color, nBox2Opacity);
 
                     Draw.Line(this, "AHIGH", false, tAStartTime, dAHigh, Time[0], dAHigh, eBox1Color, eBox1LineStyle, nBox1LineWidth);
                     Draw.Line(this, "ALOW", false, tAStartTime, dALow, Time[0], dALow, eBox1Color, eBox1LineStyle, nBox1LineWidth);
@@ -570,7 +570,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                         dALow = Low[0];
 
                     // A is the earliest window, so no earlier lines exist to extend.
-                    Draw.Rectangle(this, "A" + nTextString.ToString(), false, tAStartTime, dALow, Time[0], dAHigh, eBox1Color, eBox1Color, nBox1Opacity);
+                    Draw.Rectangle(this, "A" + nStartBar.ToString(), false, tAStartTime, dALow, Time[0], dAHigh, eBox1Color, eBox1Color, nBox1Opacity);
                     return;
                 }
             }
